@@ -16,6 +16,7 @@ public static class Scenes
     {
         var go = new GameObject(name) { tag = tag };
         if (parent != null) go.transform.parent = parent.transform;
+        go.transform.localPosition = Vector3.zero;
         go.SetActive(active);
         return go;
     }
@@ -65,6 +66,7 @@ public static class Scenes
         car.transform.position = position;
         car.AddComponent<Renderer>().material = new Material();
         car.AddComponent<Rigidbody>().mass = 1500;
+        car.AddComponent<BoxCollider>();
         car.AddComponent<CarControl>();
         car.AddComponent<CarSettings>().isPlayer = isPlayer;
         car.AddComponent<CDamage>();
@@ -99,10 +101,16 @@ public static class Scenes
         mine.AddComponent<Mine>().prefab = explosion;
         GameObject launcher = Obj("MineLauncher", powerUps, "Untagged", weaponsActive);
         var mines = launcher.AddComponent<MineLauncher>();
-        mines.MineAT = Obj("MountA", launcher).transform;
-        mines.MineBT = Obj("MountB", launcher).transform;
-        mines.MineCT = Obj("MountC", launcher).transform;
-        mines.MineDT = Obj("MountD", launcher).transform;
+        Transform[] mounts = new Transform[4];
+        for (int i = 0; i < 4; i++)
+        {
+            mounts[i] = Obj("Mount" + "ABCD"[i], launcher).transform;
+            mounts[i].localPosition = new Vector3(i - 1.5f, 0, -1);
+        }
+        mines.MineAT = mounts[0];
+        mines.MineBT = mounts[1];
+        mines.MineCT = mounts[2];
+        mines.MineDT = mounts[3];
         mines.prefab = Host.Prefab(mine.GetComponent<Mine>());
 
         GameObject missileGO = Sound("Missile", powerUps);
@@ -122,6 +130,7 @@ public static class Scenes
         var menu = Obj("MainMenu").AddComponent<GameMainMenu>();
         Sound("clickEnter");
         GameObject mainCamera = Camera("Main Camera", "MainCamera");
+        mainCamera.transform.position = new Vector3(0, 2, -10);
         mainCamera.AddComponent<CamMouseOrbit>();
         Obj("Camera").AddComponent<Animation>();
         GameObject gui = Camera("GuiCamera");
@@ -330,9 +339,9 @@ public static class Scenes
         respawn.gameObject.SetActive(false);
 
         EffectSequencer explosion = Explosion();
-        CarCustomization player = Buggy("PlayerBuggy", true, true, explosion, new Vector3(0, 0, 0));
-        CarCustomization left = Buggy("Opponent1", false, false, explosion, new Vector3(-4, 0, 0));
-        CarCustomization right = Buggy("Opponent2", false, false, explosion, new Vector3(4, 0, 0));
+        CarCustomization player = Buggy("PlayerBuggy", true, true, explosion, new Vector3(0, 0, 10));
+        CarCustomization left = Buggy("Opponent1", false, false, explosion, new Vector3(-4, 0, 10));
+        CarCustomization right = Buggy("Opponent2", false, false, explosion, new Vector3(4, 0, 10));
         player.minigun.target = left.transform;
         game.selectCar = player;
         game.carPosition = new[] { player, left, right }.Select(c => c.GetComponent<CarPosition>()).ToArray();
@@ -342,13 +351,13 @@ public static class Scenes
         game.carsLeft = new[] { left.gameObject };
         game.carsRight = new[] { right.gameObject };
         game.carsR1Leftpos = new[] { Obj("StartLeft") };
-        game.carsR1Leftpos[0].transform.position = new Vector3(-4, 0, 10);
+        game.carsR1Leftpos[0].transform.position = new Vector3(-4, 0, 20);
         game.carsR1Rightpos = new[] { Obj("StartRight") };
-        game.carsR1Rightpos[0].transform.position = new Vector3(4, 0, 10);
+        game.carsR1Rightpos[0].transform.position = new Vector3(4, 0, 20);
         for (int i = 1; i <= 2; i++)
         {
-            Obj("GemPoint" + i, null, "GemPoint").transform.position = new Vector3(0, 0, 20 * i);
-            Obj("PowerUpPoint" + i, null, "PowerUpPoint").transform.position = new Vector3(0, 0, 20 * i + 10);
+            Obj("GemPoint" + i, null, "GemPoint").transform.position = new Vector3(0, 0, 30 * i);
+            Obj("PowerUpPoint" + i, null, "PowerUpPoint").transform.position = new Vector3(0, 0, 30 * i + 15);
         }
         GameObject gemGroup = Obj("GemGroup");
         for (int i = 0; i < 3; i++)
@@ -360,6 +369,7 @@ public static class Scenes
         game.GemGroups = new[] { Host.Prefab(gemGroup) };
         game.PowerUpGroup = Host.Prefab(Obj("PowerUpGroup"));
         var cage = Obj("Cage");
+        cage.transform.position = new Vector3(0, 0, 100);
         cage.AddComponent<BoxCollider>();
         cage.AddComponent<ExplosionTestCage>().explPrefab = explosion.gameObject;
 
