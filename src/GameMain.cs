@@ -92,7 +92,7 @@ public class GameMain : MonoBehaviour
     {
         selectCar.changeCarColor(PlayerPrefs.GetInt("BuggyColor"));
         selectCar.changeCarEngine(PlayerPrefs.GetInt("CarAcceleration"), PlayerPrefs.GetInt("CarTopspeed"), PlayerPrefs.GetInt("CarHandling"), PlayerPrefs.GetInt("CarHealth"));
-        selectCar.changeMissile(PlayerPrefs.GetInt("MissileDamage"), PlayerPrefs.GetInt("MissileLifespanspan"), PlayerPrefs.GetInt("MissileAccuracy"));
+        selectCar.changeMissile(PlayerPrefs.GetInt("MissileDamage"), PlayerPrefs.GetInt("MissileLifespan"), PlayerPrefs.GetInt("MissileAccuracy"));
         selectCar.changeLaser(PlayerPrefs.GetInt("MinigunDamage"), PlayerPrefs.GetInt("MinigunAmmo"), PlayerPrefs.GetInt("MinigunAccuracy"));
         selectCar.changeBoost(PlayerPrefs.GetInt("BoostForce"), PlayerPrefs.GetInt("BoostFuel"), PlayerPrefs.GetInt("BoostDamage"));
     }
@@ -175,7 +175,7 @@ public class GameMain : MonoBehaviour
         // tuned cars.
         selectCar.changeCarColor(PlayerPrefs.GetInt("BuggyColor"));
         selectCar.changeCarEngine(PlayerPrefs.GetInt("CarAcceleration"), PlayerPrefs.GetInt("CarTopspeed"), PlayerPrefs.GetInt("CarHandling"), PlayerPrefs.GetInt("CarHealth"));
-        selectCar.changeMissile(PlayerPrefs.GetInt("MissileDamage"), PlayerPrefs.GetInt("MissileLifespanspan"), PlayerPrefs.GetInt("MissileAccuracy"));
+        selectCar.changeMissile(PlayerPrefs.GetInt("MissileDamage"), PlayerPrefs.GetInt("MissileLifespan"), PlayerPrefs.GetInt("MissileAccuracy"));
         selectCar.changeLaser(PlayerPrefs.GetInt("MinigunDamage"), PlayerPrefs.GetInt("MinigunAmmo"), PlayerPrefs.GetInt("MinigunAccuracy"));
         selectCar.changeBoost(PlayerPrefs.GetInt("BoostForce"), PlayerPrefs.GetInt("BoostFuel"), PlayerPrefs.GetInt("BoostDamage"));
 

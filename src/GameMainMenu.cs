@@ -116,7 +116,7 @@ public class GameMainMenu : MonoBehaviour {
 			);
 		selectCar.changeMissile(
 			PlayerPrefs.GetInt("MissileDamage"),
-			PlayerPrefs.GetInt("MissileLifespanspan"),
+			PlayerPrefs.GetInt("MissileLifespan"),
 			PlayerPrefs.GetInt("MissileAccuracy")
 			
 			);

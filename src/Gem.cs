@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Pickup whose animation starts disabled; Animate and DeAnimate do nothing.
+/// Pickup whose animation starts disabled; Animate switches it on and DeAnimate off.
 /// </summary>
 public class Gem : MonoBehaviour {
 	// Use this for initialization
@@ -15,10 +15,10 @@ public class Gem : MonoBehaviour {
 	}
 	
 	public void Animate(){
-		
+		animation.enabled = true;
 	}
 	
 	public void DeAnimate(){
-		
+		animation.enabled = false;
 	}
 }

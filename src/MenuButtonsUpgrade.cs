@@ -59,6 +59,9 @@ public class menuButtonsUpgrade : MonoBehaviour {
 			if (PlayerPrefs.GetInt("T3MAXLVL") > 7) arr.Push(7);
 			if (PlayerPrefs.GetInt("T4MAXLVL") > 6) arr.Push(8);
 			if (PlayerPrefs.GetInt("T4MAXLVL") > 9) arr.Push(9);
+			// The saved colour is a material number; turn it back into its index in arr.
+			int savedColor = currentColor;
+			for (int i = 0; i < arr.length; i++) if ((int)arr[i] == savedColor) currentColor = i;
 		}
 	}
 
@@ -127,8 +130,8 @@ public class menuButtonsUpgrade : MonoBehaviour {
 			}else{
 				currentColor = 0;
 			}
-			// The stored value is the material number from arr, which Start reads back as
-			// currentColor, an index.
+			// The stored value is the material number from arr, which Start turns back into its
+			// index.
 			PlayerPrefs.SetInt("BuggyColor", (int)arr[currentColor]);
 			selectCar.changeCarColor((int)arr[currentColor]);
 		}

@@ -11,9 +11,8 @@ public class PlayerName : UnityEngine.MonoBehaviour
 	{
 		// The cast fails at runtime if this GameObject has no TextMesh component.
 		var text = (TextMesh)GetComponent(typeof(TextMesh));
-		// If "registeredName" was never saved, PlayerPrefs returns an empty string, so the label
-		// is blank.
-		text.text = PlayerPrefs.GetString("registeredName");
+		// Login saves the typed name as "Player Name"; until then the label is blank.
+		text.text = PlayerPrefs.GetString("Player Name");
 	}
 
 	public virtual void Update() {}
