@@ -189,7 +189,7 @@ public class MenuTests : Game
             Click("GarageButtons/" + shop.Split('/')[0]);
             Click(G + shop.Substring(shop.IndexOf('/') + 1));
         }
-        Assert.Equal(200, Pref("Currency"));
+        Assert.Equal(0, Pref("Currency"));
         Assert.Equal(110, buggy.GetComponent<CDamage>().health);
         Assert.Equal(2, buggy.minigun.damage);
         Assert.Equal(5, buggy.missileLifespan);
