@@ -145,6 +145,8 @@ public class MenuTests : Game
         Click("TrackButtons/Next");
         Assert.True(Active("GarageButtons/StartRace"));
         Assert.False(Active("TrackSelect"));
+        Host.Wait(0.5f);
+        Assert.Equal(82, Get<CamMouseOrbit>("Main Camera").yaw);
     }
 
     [Fact]
@@ -223,13 +225,17 @@ public class MenuTests : Game
     public void Garage_PreviewsWeaponsCyclesColoursAndStartsTheRace()
     {
         Garage();
-        Click("GarageButtons/Minigun");
-        Assert.True(Active("Buggy/PowerUps/Minigun/MuzzleFlash"));
-        Assert.True(Active(G + "MenuMinigun/Ammo"));
-        Click("GarageButtons/Mine");
-        Assert.True(Active("Buggy/PowerUps/MineLauncher"));
-        Assert.False(Active("Buggy/PowerUps/Minigun"));
-        Assert.False(Active(G + "MenuMinigun"));
+        var b = Get<menuButtonsUpgrade>("GarageButtons/Missile");
+        GameObject[] parts = { b.missileLauncher, b.minigun, b.boost, b.shield, b.mine };
+        string[] buttons = { "Missile", "Minigun", "Boost", "Shield", "Mine", "Car" };
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            Click("GarageButtons/" + buttons[i]);
+            for (int j = 0; j < parts.Length; j++) Assert.Equal(i == j, parts[j].activeInHierarchy);
+            Assert.True(Active(G + "Menu" + buttons[i]));
+            if (i > 0) Assert.False(Active(G + "Menu" + buttons[i - 1]));
+        }
+        Assert.True(Active(G + "MenuCar/Health"));
         Click("GarageButtons/Color");
         var buggy = Get<CarCustomization>("Buggy");
         Assert.Equal(1, Pref("BuggyColor"));
