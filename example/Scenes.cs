@@ -226,6 +226,7 @@ public static class Scenes
             if (t > 1) continue;
             var selector = Obj("Selector", diff).AddComponent<levelSelector>();
             var indicator = Obj("Indicator", diff).AddComponent<levelIndicator>();
+            selector.transform.localPosition = indicator.transform.localPosition = new Vector3(4.5f, 0, 0);
             for (int level = 0; level < 3; level++)
             {
                 var l = Button<levelSelectButtons>("Level" + level, diff);

@@ -124,6 +124,9 @@ public class MenuTests : Game
         Assert.Equal("Alice", PlayerPrefs.GetString("Player Name"));
         MainMenu();
         Assert.Equal("Alice", Text(M + "PlayerName"));
+        Click(M + "Login");
+        Host.Frame();
+        Assert.Equal("Alice", PlayerPrefs.GetString("Player Name"));
     }
 
     [Fact]
@@ -133,6 +136,8 @@ public class MenuTests : Game
         PlayerPrefs.SetInt("T2CURLVL", 2);
         TrackSelect();
         Assert.Equal(Color.green, Get<Renderer>("TrackButtons/Track1").material.color);
+        Assert.Equal(82, Get<CamMouseOrbit>("Main Camera").yaw);
+        Assert.Equal(3001, Get<Renderer>("TrackSelect/track1difficulty").material.renderQueue);
         Assert.False(Active("TrackButtons/Track2/Lock"));
         Click("TrackButtons/Track2");
         Host.Wait(0.5f);

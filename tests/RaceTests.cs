@@ -275,6 +275,9 @@ public class RaceTests : Game
         Assert.False(shockwave.activeInHierarchy);
         Assert.False(explosion);
         Transform flash = Go(Gun + "/MuzzleFlash").transform;
+        float scale = flash.localScale.x;
+        Host.Frame();
+        Assert.NotEqual(scale, flash.localScale.x);
         Assert.InRange(flash.localScale.x, 0.5f, 1.5f);
         Assert.InRange(flash.localEulerAngles.z, 0, 90.01f);
     }
