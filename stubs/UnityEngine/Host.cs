@@ -93,10 +93,10 @@ namespace UnityEngine
                     Call(m, "Start");
                 }
             }
-            foreach (MonoBehaviour m in Running().ToArray()) if (m.started && IsRunning(m)) Call(m, "Update");
+            CallStarted("Update");
             foreach (Coroutine c in coroutines.ToArray())
                 if (!c.done && frame >= c.frame && Time.now + 1e-6 >= c.until && (c.wait == null || c.wait.done)) Step(c);
-            foreach (MonoBehaviour m in Running().ToArray()) if (m.started && IsRunning(m)) Call(m, "OnGUI");
+            CallStarted("OnGUI");
             foreach (GameObject go in objects.ToArray())
             {
                 Rigidbody rb = go.live && go.activeInHierarchy ? go.rigidbody : null;
@@ -139,6 +139,12 @@ namespace UnityEngine
             if (!go || !go.live || !go.activeInHierarchy) return false;
             foreach (MonoBehaviour m in go.components.OfType<MonoBehaviour>().ToArray()) Call(m, method);
             return true;
+        }
+
+        /// <summary>Calls the method on every started behaviour that is still running when its turn comes.</summary>
+        static void CallStarted(string name)
+        {
+            foreach (MonoBehaviour m in Running().ToArray()) if (m.started && IsRunning(m)) Call(m, name);
         }
 
         static IEnumerable<MonoBehaviour> Running()
