@@ -12,6 +12,8 @@ public static class Program
     {
         Scenes.Register();
         Host.LoadLevel(0);
+        // Unity runs the loaded scene's first frame (Awake, OnEnable, Start) before any input reaches it.
+        Host.Frame(frame);
         string line;
         while (!Host.quit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
