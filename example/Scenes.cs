@@ -376,15 +376,15 @@ public static class Scenes
 
         GameObject pauseMenu = Obj("PauseMenu", gui, "Untagged", false);
         GameObject tutorial = game.tutorial = Obj("Tutorial", gui, "Untagged", false);
-        game.pauseButton = Pause("PauseButton", gui, game).gameObject;
-        game.resetCarButton = Pause("ResetCar", gui, game).gameObject;
+        game.pauseButton = Pause("PauseButton", gui, game, pauseMenu).gameObject;
+        game.resetCarButton = Pause("ResetCar", gui, game, pauseMenu).gameObject;
         game.pauseButton.SetActive(false);
         game.resetCarButton.SetActive(false);
-        Pause("OK", tutorial, game);
-        foreach (string name in new[] { "Resume", "Retry", "CarSelect", "TrackSelect", "Rules" }) Pause(name, pauseMenu, game);
+        Pause("OK", tutorial, game, pauseMenu);
+        foreach (string name in new[] { "Resume", "Retry", "CarSelect", "TrackSelect", "Rules" }) Pause(name, pauseMenu, game, pauseMenu);
     }
 
-    static menuButtonsPause Pause(string name, GameObject parent, GameMain game)
+    static menuButtonsPause Pause(string name, GameObject parent, GameMain game, GameObject pauseMenu)
     {
         var b = Button<menuButtonsPause>(name, parent);
         b.PauseButton = name == "PauseButton";
@@ -396,7 +396,7 @@ public static class Scenes
         b.trackSelect = name == "TrackSelect";
         b.rules = name == "Rules";
         b.tutorial = game.tutorial;
-        b.pauseMenu = Host.FindAny("GuiCam/PauseMenu");
+        b.pauseMenu = pauseMenu;
         b.carPos = game.selectCar.GetComponent<CarPosition>();
         b.tiltDisplay = game.tiltDisplay;
         b.tiltBG = game.tiltBG;
