@@ -68,7 +68,7 @@ public class Boost : MonoBehaviour {
 			}
         }else{
 			exhaust.enableEmission = false;
-			audio.Stop ();
+			if (audio) audio.Stop ();
 		}
 		// A coroutine starts every frame while ammo is zero until end resets it after 0.05 s.
 		if (ammoCount <= 0){ 

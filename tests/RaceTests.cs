@@ -239,6 +239,10 @@ public class RaceTests : Game
     {
         Race();
         GameObject boost = Go("PlayerBuggy/PowerUps/Boost");
+        // A boost with no audio source idles and fires without a fault.
+        Object.Destroy(boost.audio);
+        Host.Frame();
+        Assert.Empty(Host.errors);
         boost.SendMessage("Fire");
         Host.Frame();
         Assert.True(Go("PlayerBuggy").rigidbody.velocity.z > 10);
