@@ -146,9 +146,8 @@ public class GameMain : MonoBehaviour
         {
             car = (CarCustomization) cars[x].GetComponent(typeof(CarCustomization));
 
-            // Integer Range excludes its max, so colors 0 to Length-2 are drawn and the last
-            // material never is.
-            car.changeCarColor(UnityEngine.Random.Range(0, car.materials.Length - 1));
+            // Integer Range excludes its max, so every material from 0 to Length-1 can be drawn.
+            car.changeCarColor(UnityEngine.Random.Range(0, car.materials.Length));
 
             // With AILevel 3, each stat is 2 or 3.
             car.changeCarEngine(UnityEngine.Random.Range(this.AILevel - 1, this.AILevel + 1), UnityEngine.Random.Range(this.AILevel - 1, this.AILevel + 1),
