@@ -35,8 +35,7 @@ public class Boost : MonoBehaviour {
 		// Ammo resets to the maximum on start and on every enable, so reselecting gives a full
 		// load.
 		ammoCount = ammoCountMax;
-		CarSettings settings = null as CarSettings;
-		settings = transform.root.GetComponent(typeof(CarSettings)) as CarSettings;
+		CarSettings settings = transform.root.GetComponent(typeof(CarSettings)) as CarSettings;
 		// Throws if the root object has no CarSettings.
 		isPlayer = settings.isPlayer;
 		if (isPlayer){

@@ -16,7 +16,7 @@ public class ExplosionTestCage : MonoBehaviour
         // cage's pose.
         if (other.collider.tag == "Player")
         {
-            GameObject go = (GameObject) Instantiate(explPrefab, transform.position, transform.rotation);
+            Instantiate(explPrefab, transform.position, transform.rotation);
         }
     }
 

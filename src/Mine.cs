@@ -31,7 +31,7 @@ public class Mine : MonoBehaviour {
 		transform.parent = null;
 		transform.localScale = new Vector3(1,1,1);
 		yield return new WaitForSeconds(0.3f);
-		var collider = gameObject.AddComponent("SphereCollider") as SphereCollider;
+		gameObject.AddComponent("SphereCollider");
 		gameObject.AddComponent("Rigidbody");
 		rigidbody.constraints = RigidbodyConstraints.FreezeRotation;
 		fire = true;

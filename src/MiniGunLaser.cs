@@ -50,8 +50,7 @@ public class miniGunLaser : MonoBehaviour {
 		// reach them.
 		pColB.damage = damage;
 		pColD.damage = damage;
-		CarSettings settings = null as CarSettings;
-		settings = transform.root.GetComponent(typeof(CarSettings)) as CarSettings;
+		CarSettings settings = transform.root.GetComponent(typeof(CarSettings)) as CarSettings;
 		isPlayer = settings.isPlayer;
 		// Only the player's gun moves the HUD crosshair and weapon text.
 		if (isPlayer){
