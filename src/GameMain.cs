@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Object = UnityEngine.Object;
-using PlayerPrefs = UnityEngine.PlayerPrefs;
-using WaitForSeconds = UnityEngine.WaitForSeconds;
 
 [Serializable]
 public class GameMain : MonoBehaviour

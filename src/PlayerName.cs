@@ -1,7 +1,4 @@
-using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 [System.Serializable]
 public class PlayerName : UnityEngine.MonoBehaviour
 {

@@ -1,5 +1,4 @@
-// Stand-in for the UnityScript and Boo runtimes that Unity ships: UnityScript's growable Array, and
-// the Boo.Lang.Runtime namespace that PlayerName names.
+// Stand-in for the UnityScript runtime that Unity ships: its growable Array.
 using System.Collections.Generic;
 
 namespace UnityScript.Lang
@@ -12,9 +11,4 @@ namespace UnityScript.Lang
         public object this[int index] { get { return items[index]; } set { items[index] = value; } }
         public void Push(object value) { items.Add(value); }
     }
-}
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices { }
 }
