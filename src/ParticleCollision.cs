@@ -17,8 +17,8 @@ public class ParticleCollision : MonoBehaviour {
 				var damage = part.GetComponent(typeof(CDamage)) as CDamage;
 				damage.ParticleCollision(transform.root.gameObject, this.damage);
 			}else if (part.tag == "Missile"){
-				var damage = part.GetComponent(typeof(Missile)) as Missile;
-				damage.ParticleCollision(transform.root.gameObject, this.damage);
+				var missile = part.GetComponent(typeof(Missile)) as Missile;
+				missile.ParticleCollision(transform.root.gameObject, this.damage);
 			}
 		}
 	}
